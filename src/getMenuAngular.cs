@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using DAL;
 using Microsoft.AspNet.Identity.EntityFramework;
 using Microsoft.AspNet.Identity;
 
