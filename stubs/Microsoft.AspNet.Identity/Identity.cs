@@ -30,6 +30,12 @@ namespace Microsoft.AspNet.Identity
 {
     public class UserManager<TUser> where TUser : IdentityUser, new()
     {
+        /// <summary>
+        /// The names of the roles that the user @p0 holds.
+        /// </summary>
+        private const string RolesSql = "SELECT r.\"Name\" FROM \"AspNetUserRoles\" ur"
+            + " JOIN \"AspNetRoles\" r ON r.\"Id\" = ur.\"RoleId\" WHERE ur.\"UserId\" = @p0";
+
         private readonly UserStore<TUser> store;
 
         public UserManager(UserStore<TUser> store)
@@ -48,14 +54,12 @@ namespace Microsoft.AspNet.Identity
 
         public bool IsInRole(string userId, string role)
         {
-            return Query("SELECT r.\"Name\" FROM \"AspNetUserRoles\" ur JOIN \"AspNetRoles\" r ON r.\"Id\" = ur.\"RoleId\""
-                + " WHERE ur.\"UserId\" = @p0 AND r.\"Name\" = @p1", userId, role).Count > 0;
+            return Query(RolesSql + " AND r.\"Name\" = @p1", userId, role).Count > 0;
         }
 
         public IList<string> GetRoles(string userId)
         {
-            return Query("SELECT r.\"Name\" FROM \"AspNetUserRoles\" ur JOIN \"AspNetRoles\" r ON r.\"Id\" = ur.\"RoleId\""
-                + " WHERE ur.\"UserId\" = @p0 ORDER BY r.\"Name\"", userId);
+            return Query(RolesSql + " ORDER BY r.\"Name\"", userId);
         }
 
         /// <summary>
