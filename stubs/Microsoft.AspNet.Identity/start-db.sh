@@ -9,8 +9,14 @@ if ! command -v pg_ctlcluster >/dev/null; then
   apt-get update
   DEBIAN_FRONTEND=noninteractive apt-get install -y postgresql
 fi
-read -r version cluster status < <(pg_lsclusters -h | awk 'NR == 1 { print $1, $2, $4 }')
-[ "$status" = online ] || pg_ctlcluster "$version" "$cluster" start
+read -r version cluster port status < <(pg_lsclusters -h | awk 'NR == 1 { print $1, $2, $3, $4 }')
+if [ "$status" != online ]; then
+  # A socket lock left by a server that no longer runs (its PID may now be another program's)
+  # stops the start: drop it unless that PID is a postgres process.
+  lock=/var/run/postgresql/.s.PGSQL.$port.lock
+  if [ -f "$lock" ] && [ "$(ps -o comm= -p "$(head -n 1 "$lock")")" != postgres ]; then rm -f "$lock"; fi
+  pg_ctlcluster "$version" "$cluster" start
+fi
 
 as_postgres psql -q -c "ALTER USER postgres PASSWORD 'postgres'"
 if [ -z "$(as_postgres psql -tAc "SELECT 1 FROM pg_database WHERE datname = 'security'")" ]; then
