@@ -69,8 +69,8 @@ namespace BLL.Security
         public List<Menu> getOpciones(string usuario)
         {
             //Seleccionar el rep menu del negocio
-            var userStore = new UserStore<IdentityUser>();
-            var userMgr = new UserManager<IdentityUser>(userStore);
+            using var userStore = new UserStore<IdentityUser>();
+            using var userMgr = new UserManager<IdentityUser>(userStore);
             var user = userMgr.FindByName(usuario);
 
             List<Menu> lstResponder;
@@ -122,8 +122,8 @@ namespace BLL.Security
         public List<string> getUrlxRoles(string usuario)
         {
             //Seleccionar el rep menu del negocio
-            var userStore = new UserStore<IdentityUser>();
-            var userMgr = new UserManager<IdentityUser>(userStore);
+            using var userStore = new UserStore<IdentityUser>();
+            using var userMgr = new UserManager<IdentityUser>(userStore);
             var user = userMgr.FindByName(usuario);
 
             List<Menu> lstRMenu;
@@ -151,8 +151,8 @@ namespace BLL.Security
 
         public List<string> getRoles(string usuario)
         {
-            var userStore = new UserStore<IdentityUser>();
-            var userMgr = new UserManager<IdentityUser>(userStore);
+            using var userStore = new UserStore<IdentityUser>();
+            using var userMgr = new UserManager<IdentityUser>(userStore);
             var user = userMgr.FindByName(usuario);
 
             // This throws if the name is not found, because user is null.

@@ -14,7 +14,7 @@ namespace Microsoft.AspNet.Identity.EntityFramework
         public string Id { get; set; }
     }
 
-    public class UserStore<TUser> where TUser : IdentityUser, new()
+    public class UserStore<TUser> : IDisposable where TUser : IdentityUser, new()
     {
         /// <summary>
         /// The setting DefaultConnection: the environment variable of that name, else the local
@@ -23,12 +23,19 @@ namespace Microsoft.AspNet.Identity.EntityFramework
         internal string ConnectionString { get; } =
             Environment.GetEnvironmentVariable("DefaultConnection")
             ?? "Host=localhost;Username=postgres;Password=postgres;Database=security";
+
+        /// <summary>
+        /// Holds nothing to release: each query opens and closes its own connection.
+        /// </summary>
+        public void Dispose()
+        {
+        }
     }
 }
 
 namespace Microsoft.AspNet.Identity
 {
-    public class UserManager<TUser> where TUser : IdentityUser, new()
+    public class UserManager<TUser> : IDisposable where TUser : IdentityUser, new()
     {
         /// <summary>
         /// The names of the roles that the user @p0 holds.
@@ -81,6 +88,11 @@ namespace Microsoft.AspNet.Identity
                 }
             }
             return lst;
+        }
+
+        public void Dispose()
+        {
+            store.Dispose();
         }
     }
 }
